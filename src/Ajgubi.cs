@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Only logs its own world position at start.
+/// </summary>
+public class Ajgubi : MonoBehaviour
+{
+	private void Start ()
+	{
+		Debug.Log (transform.position);
+    }
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class StartUpScoreManager : MonoBehaviour {
+	public bool reset;
+	void Start () {
+		SetScore ();
+	}
+	
+	void SetScore () {
+		
+		// Both calls run while score still holds the finished game's value. It is zeroed
+		// afterwards.
+		ScoreManager.Instance.SaveHighScore();
+		ScoreManager.Instance.SetScoreToGameOverUI ();
+		ScoreManager.score = 0;
+		GlobalData.isInGameOver = false;
+		GlobalData.isInGamePlay = false;
+		GlobalData.isInTutorial = false;
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Tiles : MonoBehaviour
+{
+    #region Unity Methods
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+    #endregion
+}
