@@ -1,4 +1,4 @@
-using Notification;
+using static Notification;
 using UnityEngine;
 using com.thecyravan.services.AdManager;
 

@@ -98,10 +98,27 @@ public class BonusManager : MonoBehaviour
 	}
 
 	void StartSecondEffect ()
-	{}
+	{
+		if (bonus2.transform.localScale.x > 10) {
+			isSecondEffectOn = false;
+			bonus2.transform.localScale = Vector2.zero;
+			return;
+		}
+		if (bonus2.transform.localScale.x > 0.1f && !isSecondFadeOutOn) {
+			isSecondFadeOutOn = true;
+		}
+		scale2.x += 3 * Time.deltaTime;
+		scale2.y = scale2.x;
+		bonus2.transform.localScale = scale2;
+	}
 
 	void DoSecondFadeOut ()
-	{}
+	{
+		img [1].color = new Color (img [1].color.r, img [1].color.g, img [1].color.b, img [1].color.a - 2000 * Time.deltaTime);
+		if (img [1].color.a < 10) {
+			isSecondFadeOutOn = false;
+		}
+	}
 
 	public void SetButtonEffectPosition (Vector2 pos, int colorIndex)
 	{

@@ -120,7 +120,7 @@ public class Buttons : MonoBehaviour {
 
     public void RemoveAd() {
         ButtonSound();
-        com.ralvetro.services.Analytics.AnalyticsService.Report("Ad_Remove_Purchased");
+        com.thecyravan.services.Analytics.AnalyticsService.Report("Ad_Remove_Purchased");
         IStore.Buy(".removead");
     }
 

@@ -37,6 +37,11 @@ public class ClickListner : MonoBehaviour , IPointerDownHandler
 		if ( gameObject == TilesManager.target) {
 			ScoreManager.Instance.IncreaseScore ();
 			DifficultyManager.Instance.UpgradeSpeed ();
+			targetCell = cell;
+			HitManager.Instance.SetPosition (transform.position, (int) cell.y);
+			AnimationManager.Instance.SetStick (transform.position, (int) cell.y);
+			// The column squashes and the row (tile, column, side, row) fades.
+			TilesManager.Instance.DeActiveRow (transform.parent.gameObject, transform.parent.parent.parent.GetComponent<RowManager> (), false);
 			
 			// Shifts the start color by 2 and wraps within 0–19. For example, cell.x 19 gives 1.
 			int x = (int) (cell.x + 2) % 20;

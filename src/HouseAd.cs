@@ -182,7 +182,8 @@ public sealed class HouseAd : MonoBehaviour
             remoteJson = www.text;
             isRemoteJsonLoaded = true;
 
-            OnJsonRequestComplete(true, www.text);
+            if (OnJsonRequestComplete != null)
+                OnJsonRequestComplete(true, www.text);
             success(true, www.text);
         }
         else
@@ -190,7 +191,8 @@ public sealed class HouseAd : MonoBehaviour
             remoteJson = null;
             isRemoteJsonLoaded = false;
 
-            OnJsonRequestComplete(false, null);
+            if (OnJsonRequestComplete != null)
+                OnJsonRequestComplete(false, null);
             success(false, null);
         }
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using com.thecyravan.library.localize;
-using Notification;
+using static Notification;
 
 public class IncentiveService : MonoBehaviour
 {

@@ -162,6 +162,10 @@ public class MoreMenuSlider : MonoBehaviour
 
 	void CheckToHideFBLikeButton()
 	{
+		if(PlayerPrefs.GetInt(KEY_FB_LIKE) == 1)
+		{
+			facebookLikeGO.SetActive(false);
+		}
 	}
 	
 	public void FacebookLike ()

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using com.thecyravan.library.localize;
-using Notification;
+using static Notification;
 
 /// <summary>
 /// Scene loader with a full-screen fade and the Escape/back-key router.

@@ -327,7 +327,7 @@ public class Notification : TimeScaleIndependentUpdate
             {
                 ClosePopUp(isClosed =>
                 {
-                    com.ralvetro.services.Analytics.AnalyticsService.Report("Expert_Revival_Took_By_Video");
+                    com.thecyravan.services.Analytics.AnalyticsService.Report("Expert_Revival_Took_By_Video");
                     Manage.Instance.RevivalByVideo();
                     isClicked = false;
                 }

@@ -3,7 +3,7 @@ using System;
 using TheNextFlow.UnityPlugins;
 using com.thecyravan.library.localize;
 using com.thecyravan.services.Analytics;
-using Notification;
+using static Notification;
 using Akk.NextMon;
 
 public class Permission: MonoBehaviour 
@@ -25,6 +25,8 @@ public class Permission: MonoBehaviour
 		NativeActivity.OnPermissionGranted+= new NativeActivity.Permission(OnPermissionGranted);
 		NativeActivity.OnPermissionDeniedOnce+= new NativeActivity.Permission(OnPermissionDeniedOnce);
 		NativeActivity.OnPermissionDeniedForever+= new NativeActivity.Permission(OnPermissionDeniedForever);
+		// House ads keep their images on the storage, so they start once writing is permitted.
+		HouseAd.Initialize(NativeActivity.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE));
 	}
 	
 	public void OpenPermissionPopup ()
@@ -64,6 +66,7 @@ public class Permission: MonoBehaviour
 	
 	private void OnPermissionGranted(string permission)
 	{
+		HouseAd.Initialize(true);
 		Share();
 	}
 

@@ -85,7 +85,21 @@ public class PurchaseManager : MonoBehaviour {
         }
     }
     
+    /// <summary>
+    /// Fills the scene's item holder with one item a character, named as its prefab (its IStore
+    /// id); CheckItems sets the prefabs locked or unlocked first, so the items show it.
+    /// </summary>
     public void LoadItems () {
+        CheckItems ();
+        itemHolder = GameObject.Find (ITEM_HOLDER_NAME);
+        currentItems = new GameObject[itemPrefabs.Length];
+        for (int i = 0; i < itemPrefabs.Length; i++) {
+            GameObject item = Instantiate (itemPrefabs [i]) as GameObject;
+            item.name = itemPrefabs [i].name;
+            item.transform.SetParent (itemHolder.transform, false);
+            item.transform.localScale = PV.V_1_1_1;
+            currentItems [i] = item;
+        }
     }
 
     private void GetItem () {
@@ -120,7 +134,13 @@ public class PurchaseManager : MonoBehaviour {
         goBallEffect.transform.localScale = PV.V_1_1_1;
     }
 
+    /// <summary>
+    /// Shows the coin balance on the Text of the "Holder" child of the scene's "Balance" object.
+    /// </summary>
     public void GetBalance () {
+        balanceInfoParent = GameObject.Find (BALANCE_TAG);
+        balanceInfo = balanceInfoParent.transform.Find ("Holder").gameObject;
+        balanceInfo.GetComponent<Text> ().text = IStore.GetBalance ("vc").ToString ();
     }
     
     public void UpdateBalance () {
@@ -178,8 +198,19 @@ public class PurchaseManager : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Buys a random character that is not purchased yet, through IStore, and returns its prefab.
+    /// </summary>
     public GameObject UnlockRandomCharacter () {
-        return null;
+        randomCharacterUniquelist.Clear ();
+        for (int i = 0; i < itemPrefabs.Length; i++) {
+            if (IStore.IsPurchased (itemPrefabs [i].name) == false) {
+                randomCharacterUniquelist.Add (i);
+            }
+        }
+        GameObject character = itemPrefabs [randomCharacterUniquelist [Random.Range (0, randomCharacterUniquelist.Count)]];
+        IStore.Buy (character.name);
+        return character;
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using TheNextFlow.UnityPlugins;
 using UnityEngine;
 using com.thecyravan.library.localize;
 using com.thecyravan.services.Analytics;
-using Notification;
+using static Notification;
 using Akk.NextMon;
 
 public class RateApp : MonoBehaviour

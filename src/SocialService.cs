@@ -1,7 +1,7 @@
 using GooglePlayGames;
 using UnityEngine;
 using com.thecyravan.library.localize;
-using Notification;
+using static Notification;
 
 /// <summary>
 /// Keeps the first instance only; a later copy leaves the static field untouched but stays alive.

@@ -15,6 +15,10 @@ public class StartUpScoreManager : MonoBehaviour {
 		ScoreManager.score = 0;
 		GlobalData.isInGameOver = false;
 		GlobalData.isInGamePlay = false;
-		GlobalData.isInTutorial = false;
+		Tutorial.isInTutorial = false;
+		RateApp.CheckForReviewApp ();
+		if (AdExpert.IsInterstitialAdPending) {
+			AdExpert.instance.ShowInterstitialAd ();
+		}
 	}
 }
