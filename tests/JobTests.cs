@@ -300,3 +300,84 @@ public class JobTests : GameTest
         Assert.False(ClickListner.dontDie);
     }
 }
+
+/// <summary>Job 9's server half and HouseAd's public calls; job 19's popups.</summary>
+public class HouseAdAndPopupTests : GameTest
+{
+    [Fact]
+    public void HouseAdsComeFromTheServerAreKeptOnDiscAndTheFeaturedAdOpensAndCloses()
+    {
+        var proxy = System.Net.Http.HttpClient.DefaultProxy;
+        using (var server = new HouseAdServer(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources")))
+        {
+            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + server.Port);
+            try
+            {
+                Start("click Share", "wait 121");
+                Assert.True(HouseAd.isReady);
+                Assert.Equal(3, HouseAd.GetTotalPerfectHouseAd());
+                Assert.Equal(2, HouseAd.GetTotalPerfectFeaturedAd());
+                Assert.True(HouseAd.GetPerfectHouseAd(0).loadedFromRemote);
+                Assert.Equal("https://play.google.com/store/apps/details?id=com.example.colorjump", HouseAd.GetPerfectHouseAd(0).GetPlatformBasedUrl());
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "Msi/HouseAd/HouseAd/DownloadedImages/com.example.stacker_featured.png")));
+                HouseAd.ShowFeaturedAdUi();
+                Run("wait 0.1");
+                Assert.True(FeaturedAdUi.isOpen);
+                Assert.NotNull(Find("FeaturedAd"));
+                Run("key escape");
+                Assert.False(FeaturedAdUi.isOpen);
+                Assert.Null(Find("FeaturedAd"));
+                Run("click MoreGames", "wait 1", "click MoreGameItem(Clone)");
+                Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.example.colorjump"));
+
+                Engine.Reset();
+                Start("wait 121");
+                Assert.True(HouseAd.isReady);
+                Assert.True(HouseAd.GetPerfectHouseAd(2).loadedFromDisc);
+            }
+            finally { System.Net.Http.HttpClient.DefaultProxy = proxy; }
+        }
+    }
+
+    [Fact]
+    public void EveryPopupOpensWithItsButtonsAndClosesWithItsAction()
+    {
+        Start("wait 1");
+        var cases = new[]
+        {
+            (Notification.TYPE.SUCCESS, "Ok", "Ok"),
+            (Notification.TYPE.ERROR, "Ok", "Ok"),
+            (Notification.TYPE.RATE, "Yes No", "Yes"),
+            (Notification.TYPE.DOING_GREAT, "Yes No", "Yes"),
+            (Notification.TYPE.EXIT, "Yes No", "No"),
+            (Notification.TYPE.REVIVAL, "Yes No", "No"),
+        };
+        foreach (var (type, shown, pressed) in cases)
+        {
+            Notification.Notify.OpenPopUp("title", "text", type);
+            Run("wait 0.5");
+            Assert.True(PopUpShows(type));
+            foreach (var button in new[] { "Yes", "No", "Ok" })
+                Assert.Equal(shown.Contains(button), Find(button) != null);
+            Run("click " + pressed, "wait 0.5");
+            if (type == Notification.TYPE.DOING_GREAT)
+            {
+                Assert.True(PopUpShows(Notification.TYPE.ERROR));
+                Run("click Ok", "wait 0.5");
+            }
+            Assert.False(Notification.Notify.isOpened);
+        }
+        Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.ralvetro.drumheads"));
+        Assert.True(Logged("FB.ShareScore"));
+        Assert.False(Engine.QuitRequested);
+        Assert.True(Navigation.Instance.isInLoading);
+        Run("wait 2");
+        Notification.Notify.OpenPopUp("title", "text", Notification.TYPE.ERROR_REVIVAL);
+        Run("wait 0.5", "click Ok", "wait 0.5");
+        Assert.True(Navigation.Instance.isInLoading);
+        Run("wait 2");
+        Notification.Notify.OpenPopUp("title", "text", Notification.TYPE.REVIVAL);
+        Run("wait 5.5");
+        Assert.False(Notification.Notify.isOpened);
+    }
+}
