@@ -270,6 +270,10 @@ public class JobTests : GameTest
         Run("click ShareOnFacebook");
         Assert.True(Logged("Event Name SHARE_FAILED"));
         Assert.True(PopUpShows(Notification.TYPE.ERROR));
+        Run("click FacebookLike");
+        Assert.Null(Find("FacebookLike"));
+        Run("click Ok", "wait 1", "click Statistics", "wait 1", "click Back", "wait 1");
+        Assert.Null(Find("FacebookLike"));
     }
 
     [Fact]
