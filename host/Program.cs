@@ -15,6 +15,8 @@ public static class Program
 
     public static void Start()
     {
+        Screen.width = 1080;
+        Screen.height = 1920;
         Scenes.Register();
         Engine.LoadFirstScene();
         Engine.Step();

@@ -164,7 +164,7 @@ public class JobTests : GameTest
         Start("click PurchasePage", "wait 1");
         Assert.Equal("0", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
         Assert.Equal(3, Find("UICharacterItemHolder").transform.childCount);
-        Assert.NotNull(Find("Rocker").transform.Find("Locker").gameObject.activeSelf ? Find("Rocker") : null);
+        Assert.True(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
         Run("click Rocker");
         Assert.True(SoundManager.Instance.notEnoughRuby.isPlaying);
         Assert.True(Logged("Animator Holder SetTrigger isTrigger"));

@@ -121,8 +121,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1080;
-        public static int height = 1920;
+        public static int width;
+        public static int height;
     }
 
     public enum KeyCode { Escape }
