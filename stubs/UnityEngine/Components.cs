@@ -65,8 +65,6 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
         public TextureWrapMode wrapMode;
     }
 
@@ -74,6 +72,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         byte[] data = new byte[0];
+        int width, height;
 
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 

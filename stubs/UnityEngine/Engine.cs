@@ -327,7 +327,7 @@ namespace UnityEngine
                     foreach (var c in go.components.ToArray()) Wake(c);
             if (!notify) return;
             foreach (var mb in behaviours.ToArray())
-                if (!mb.destroyed && !mb.markedForDestroy && !Marked(mb.gameObject)) Send(mb, "OnLevelWasLoaded", level);
+                if (Runnable(mb)) Send(mb, "OnLevelWasLoaded", level);
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int maxParameters)
@@ -394,7 +394,6 @@ namespace UnityEngine
         static float scaledDelta;
         public static float timeScale = 1;
         public static float deltaTime { get { return scaledDelta; } }
-        public static float time { get { return (float)clock; } }
         public static float timeSinceLevelLoad { get { return (float)(clock - levelLoadClock); } }
         public static float realtimeSinceStartup { get { return (float)realtime; } }
 

@@ -80,8 +80,6 @@ namespace UnityEngine
         internal bool isAsset;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
