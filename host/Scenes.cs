@@ -190,7 +190,6 @@ public static class Scenes
         slider.blackLayerImage.color = new Color(0, 0, 0, 0);
         slider.blackLayerGO = slider.blackLayerImage.gameObject;
         slider.facebookLikeGO = MakeButton("FacebookLike", slider.moreMenuHolder, slider.FacebookLike);
-        slider.removeAdButton = buttons.transform.Find("RemoveAd").gameObject;
 
         var resume = Make("ResumeButtonManager").AddComponent<ResumeButtonManager>();
         resume.resume = MakeButton("ResumeRun", resume.transform, resume.Resume);
@@ -258,7 +257,6 @@ public static class Scenes
         var views = new[] { View("View1", 0, 0, holder, rowManagers), View("View2", TilesManager.offset, 10, holder, rowManagers) };
         views[0].otherview = views[1].gameObject;
         views[1].otherview = views[0].gameObject;
-        holder.rowParent = holder.transform;
         holder.rowScript = rowManagers.ToArray();
         colors.view1 = views[0].gameObject;
         colors.view2 = views[1].gameObject;
@@ -317,7 +315,6 @@ public static class Scenes
     {
         var view = Make(name).AddComponent<TilesManager>();
         view.transform.position = new Vector3(0, y, 0);
-        view.border = new Image[0];
         for (int i = 0; i < 10; i++)
         {
             var row = Make("Row" + (firstRow + i), view.transform);
@@ -330,7 +327,6 @@ public static class Scenes
             var manager = row.AddComponent<RowManager>();
             manager.rowCache = cache;
             manager.borderColorManager = border;
-            cache.borderColorManager = border;
             holder.rows.Add(row);
             rowManagers.Add(manager);
         }
@@ -368,7 +364,6 @@ public static class Scenes
     {
         Common();
         var page = Make("LanguagePage").AddComponent<LanguagePage>();
-        page.parent = page.gameObject;
         page.languageTitle = MakeText("language", page.transform);
         page.languageTitle.gameObject.AddComponent<UILocalization>();
         page.selectedLanguageButtonSprite = new Sprite("SelectedLanguage");

@@ -115,7 +115,7 @@ public class JobTests : GameTest
     {
         StartGame();
         Run("tap target", "tap target", "tap target", "wait 1");
-        Run(WrongTileTap());
+        Engine.Tap(WrongTile());
         WaitFor(() => Application.loadedLevel == 0);
         Run("click Statistics", "wait 1");
         Assert.Equal("3", TextOf("BestScore"));
@@ -123,12 +123,6 @@ public class JobTests : GameTest
         Assert.Equal("3", TextOf("TotalScore"));
         Assert.Equal("3", TextOf("Average"));
         Assert.Equal("0:00:01", TextOf("TimeSpent"));
-    }
-
-    static string WrongTileTap()
-    {
-        Engine.Tap(WrongTile());
-        return "wait 0";
     }
 
     [Fact]
@@ -209,7 +203,7 @@ public class JobTests : GameTest
         Assert.True(score >= 70);
         ClickListner.dontDie = false;
         AdManager.SetAvailable(AdType.RewardVideo, true);
-        Run(WrongTileTap());
+        Engine.Tap(WrongTile());
         WaitFor(() => Notification.Notify.isOpened);
         Assert.True(PopUpShows(Notification.TYPE.REVIVAL));
         Assert.NotNull(Find("RevivalTimer"));
@@ -296,7 +290,7 @@ public class JobTests : GameTest
     {
         StartGame();
         Run("click GodMod");
-        Run(WrongTileTap());
+        Engine.Tap(WrongTile());
         Assert.Equal(1, ScoreManager.score);
         Assert.Equal("GamePlay", Application.loadedLevelName);
         Run("click ResetAll");

@@ -259,12 +259,7 @@ namespace UnityEngine
                 ((Component)o).gameObject.components.Remove((Component)o);
                 return;
             }
-            if (go.activeInHierarchy)
-            {
-                var list = new List<MonoBehaviour>();
-                Gather(go.transform, list);
-                foreach (var mb in list) if (mb.awoken && mb.isEnabled) Send(mb, "OnDisable");
-            }
+            if (go.activeInHierarchy) ActivationChanged(go, false);
             if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
             Kill(go.transform);
         }
