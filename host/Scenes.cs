@@ -207,6 +207,7 @@ public static class Scenes
         purchase.selectedSprite = new Sprite("Selected");
         purchase.deselectedSprite = new Sprite("Deselected");
         purchase.itemPrefabs = new[] { Character("Drummer"), Character("Rocker"), Character("Jazzer") };
+        foreach (var character in purchase.itemPrefabs) IStore.SetCoinPrice(character.name, 100);
         services.AddComponent<AdExpert>();
         services.AddComponent<SocialService>();
         services.AddComponent<AchievementService>();

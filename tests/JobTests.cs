@@ -164,11 +164,15 @@ public class JobTests : GameTest
         Assert.True(Logged("Animator Holder SetTrigger isTrigger"));
         IStore.Give("vc", 100);
         Run("click Rocker");
-        Assert.True(Logged("IStore.Buy Rocker: unpaid"));
+        Assert.True(Logged("IStore.Buy Rocker: 100 vc taken"));
         Assert.False(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
         Run("click Back", "wait 1");
         Assert.NotNull(Find("RockerEffect(Clone)"));
         Assert.Null(Find("DrummerEffect(Clone)"));
+        Run("click PurchasePage", "wait 1");
+        Assert.Equal("0", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
+        Assert.False(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
+        Assert.True(Find("Jazzer").transform.Find("Locker").gameObject.activeSelf);
     }
 
     [Fact]
@@ -183,7 +187,8 @@ public class JobTests : GameTest
         Run("click CharacterOffer");
         Assert.NotNull(Find("CharacterUnlocked"));
         Assert.Null(Find("CharacterOffer"));
-        Assert.True(Logged("IStore.Buy "));
+        Assert.Equal(0, IStore.GetBalance("vc"));
+        Assert.Single(new[] { "Drummer", "Rocker", "Jazzer" }, IStore.IsPurchased);
     }
 
     [Fact]

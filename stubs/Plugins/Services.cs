@@ -40,16 +40,35 @@ namespace com.thecyravan.services.Analytics
     }
 }
 
-/// <summary>Billing: Buy and Restore answer unpaid and record nothing; the "vc" balance is kept.</summary>
+/// <summary>
+/// Billing, and the wallet of the game's own coins ("vc", kept in PlayerPrefs). An item of the coin
+/// catalogue is bought for real with its price in coins and recorded in PlayerPrefs; every other
+/// id is billing, which answers unpaid and records nothing, as does Restore.
+/// </summary>
 public static class IStore
 {
-    static HashSet<string> purchased = new HashSet<string>();
+    const string COINS = "vc";
+    static Dictionary<string, int> coinPrices = new Dictionary<string, int>();
 
-    /// <summary>Only a test's own call marks an id bought.</summary>
-    public static void MarkPurchased(string id) { purchased.Add(id); }
+    /// <summary>The store's setup: an item sold for that many coins.</summary>
+    public static void SetCoinPrice(string id, int price) { coinPrices[id] = price; }
 
-    public static bool IsPurchased(string id) { return purchased.Contains(id); }
-    public static void Buy(string id) { Debug.Log("IStore.Buy " + id + ": unpaid"); }
+    /// <summary>Only a test's own call marks a billing id bought.</summary>
+    public static void MarkPurchased(string id) { Record(id); }
+
+    static void Record(string id) { PlayerPrefs.SetInt("IStore.purchased." + id, 1); }
+
+    public static bool IsPurchased(string id) { return PlayerPrefs.GetInt("IStore.purchased." + id) == 1; }
+
+    public static void Buy(string id)
+    {
+        int price;
+        if (!coinPrices.TryGetValue(id, out price) || GetBalance(COINS) < price) { Debug.Log("IStore.Buy " + id + ": unpaid"); return; }
+        Give(COINS, -price);
+        Record(id);
+        Debug.Log("IStore.Buy " + id + ": " + price + " " + COINS + " taken");
+    }
+
     public static void Restore() { Debug.Log("IStore.Restore: nothing to restore"); }
     public static void Give(string currency, int amount) { PlayerPrefs.SetInt("IStore." + currency, GetBalance(currency) + amount); }
     public static int GetBalance(string currency) { return PlayerPrefs.GetInt("IStore." + currency); }
