@@ -22,6 +22,13 @@ public static class Program
         Engine.Step();
     }
 
+    /// <summary>Within the camera's view, whose top RowManager.height reads the same way.</summary>
+    static bool OnScreen(GameObject tile)
+    {
+        float y = tile.transform.position.y;
+        return y < Camera.main.ScreenToWorldPoint(new Vector2(0, Screen.height)).y && y > Camera.main.ScreenToWorldPoint(Vector2.zero).y;
+    }
+
     public static void Run(string line)
     {
         line = line.Trim();
@@ -34,7 +41,8 @@ public static class Program
             case "wait": Engine.Wait(float.Parse(argument, CultureInfo.InvariantCulture)); break;
             case "click": if (!Engine.Click(argument)) Console.WriteLine("no active object named " + argument); break;
             case "tap":
-                if (!(argument == "target" ? Engine.Tap(TilesManager.target) : Engine.Tap(argument))) Console.WriteLine("no active object named " + argument);
+                if (argument == "target" && TilesManager.target != null && !OnScreen(TilesManager.target)) Console.WriteLine("the target is not on the screen");
+                else if (!(argument == "target" ? Engine.Tap(TilesManager.target) : Engine.Tap(argument))) Console.WriteLine("no active object named " + argument);
                 break;
             case "key":
                 if (argument != "escape") { Console.WriteLine("unknown key: " + argument); return; }

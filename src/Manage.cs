@@ -7,6 +7,7 @@ using UnityEngine;
 public class Manage : MonoBehaviour
 {
 	public static Manage Instance;
+	static int revivedAtScore;
 
 	void Awake ()
 	{
@@ -43,8 +44,10 @@ public class Manage : MonoBehaviour
 	public void DoGameOver ()
 	{
 		GlobalData.isInGameOver = true;
+		// A revived run is one game: its final end adds only the points and the time since the
+		// revival, whose scene started at revivedAtScore.
 		if (!Tutorial.isInTutorial) {
-			Stat.RecordGame (ScoreManager.score, Time.timeSinceLevelLoad);
+			Stat.RecordGame (ScoreManager.score - (AdExpert.alreadyInRevival ? revivedAtScore : 0), Time.timeSinceLevelLoad, !AdExpert.alreadyInRevival);
 		}
 		ScoreManager.SaveLastScore ();
 		AdExpert.instance.ShowFullScreenAdIfAppropriate ();
@@ -57,7 +60,7 @@ public class Manage : MonoBehaviour
 	{
 		AdExpert.alreadyInRevival = true;
 		AdExpert.instance.ShowVideoAd (VideoType.REVIVAL_OFFER);
-		ScoreManager.score = ScoreManager.GetLastScore ();
+		ScoreManager.score = revivedAtScore = ScoreManager.GetLastScore ();
 		Navigation.Instance.LoadLevel (Navigation.LEVEL.GAMEPLAY);
 	}
 }

@@ -316,7 +316,7 @@ public class Notification : TimeScaleIndependentUpdate
             {
                 ClosePopUp(isClosed =>
                 {
-                    Application.OpenURL("https://play.google.com/store/apps/details?id=com.ralvetro.drumheads");
+                    Application.OpenURL("https://play.google.com/store/apps/details?id=com.thecyravan.drumheads");
                     isClicked = false;
                     RateApp.isNeedToShow = false;
                 }

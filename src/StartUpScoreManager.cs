@@ -17,6 +17,8 @@ public class StartUpScoreManager : MonoBehaviour {
 		GlobalData.isInGamePlay = false;
 		Tutorial.isInTutorial = false;
 		RateApp.CheckForReviewApp ();
+		AdExpert.CheckToRemoveAd ();
+		PurchaseManager.Insatnce.CheckToHideRemoveAd ();
 		if (AdExpert.IsInterstitialAdPending) {
 			AdExpert.instance.ShowInterstitialAd ();
 		}

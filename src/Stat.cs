@@ -12,9 +12,12 @@ public class Stat
 	private const string KEY_TIME_SPENT = "stat_time_spent";
 	private const string KEY_TUTORIAL_OFFERED = "stat_tutorial_offered";
 
-	public static void RecordGame (int score, float seconds)
+	/// <summary>
+	/// Adds a run's points and time, and counts a game unless it goes on with a revived run.
+	/// </summary>
+	public static void RecordGame (int score, float seconds, bool isNewGame = true)
 	{
-		PlayerPrefs.SetInt (KEY_GAMES_PLAYED, PlayerPrefs.GetInt (KEY_GAMES_PLAYED) + 1);
+		PlayerPrefs.SetInt (KEY_GAMES_PLAYED, PlayerPrefs.GetInt (KEY_GAMES_PLAYED) + (isNewGame ? 1 : 0));
 		PlayerPrefs.SetInt (KEY_TOTAL_SCORE, PlayerPrefs.GetInt (KEY_TOTAL_SCORE) + score);
 		PlayerPrefs.SetFloat (KEY_TIME_SPENT, PlayerPrefs.GetFloat (KEY_TIME_SPENT) + seconds);
 	}

@@ -18,6 +18,12 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
+        Relaunch();
+    }
+
+    /// <summary>As a new start of the program on the same phone: the saved data stays.</summary>
+    protected static void Relaunch()
+    {
         Engine.Reset();
         Engine.Output = System.Environment.GetEnvironmentVariable("TEST_LOG") == null ? null : (System.Action<string>)System.Console.WriteLine;
         foreach (var assembly in new[] { typeof(Buttons).Assembly, typeof(IStore).Assembly })
@@ -69,6 +75,13 @@ public abstract class GameTest : IDisposable
     {
         for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Step();
         Assert.True(condition(), "the awaited state did not come");
+    }
+
+    /// <summary>Taps the target as a player does: as soon as it is on the screen and scores.</summary>
+    protected static void TapTarget()
+    {
+        int score = ScoreManager.score;
+        WaitFor(() => { Run("tap target"); return ScoreManager.score > score; }, 5);
     }
 
     protected static bool Logged(string text) { return Engine.Logs.Any(l => l.Contains(text)); }

@@ -32,7 +32,10 @@ public class JobTests : GameTest
         Social.localUser.authenticated = true;
         StartGame();
         var row = TilesManager.target.transform.parent.parent.parent.gameObject;
-        for (int i = 0; i < 5; i++) Run("tap target");
+        TapTarget();
+        Run("tap target");
+        Assert.Equal(1, ScoreManager.score);
+        for (int i = 0; i < 4; i++) TapTarget();
         Assert.Equal(5, ScoreManager.score);
         Assert.Equal("5", TextOf("Score"));
         Assert.True(Logged("Social.ReportProgress ACHIEVEMENT_ID_SCORE_5"));
@@ -114,7 +117,9 @@ public class JobTests : GameTest
     public void StatisticsShowTheGamesPlayed()
     {
         StartGame();
-        Run("tap target", "tap target", "tap target", "wait 1");
+        TapTarget();
+        TapTarget();
+        TapTarget();
         Engine.Tap(WrongTile());
         WaitFor(() => Application.loadedLevel == 0);
         Run("click Statistics", "wait 1");
@@ -207,7 +212,6 @@ public class JobTests : GameTest
         int score = ScoreManager.score;
         Assert.True(score >= 70);
         ClickListner.dontDie = false;
-        AdManager.SetAvailable(AdType.RewardVideo, true);
         Engine.Tap(WrongTile());
         WaitFor(() => Notification.Notify.isOpened);
         Assert.True(PopUpShows(Notification.TYPE.REVIVAL));
@@ -222,6 +226,11 @@ public class JobTests : GameTest
         Run("click RemoveAd", "click RestorePurchase");
         Assert.True(Logged("IStore.Buy .removead: unpaid"));
         Assert.True(Logged("IStore.Restore"));
+        Run("tap target", "wait 0.5");
+        Engine.Tap(WrongTile());
+        WaitFor(() => Application.loadedLevel == 0);
+        Assert.Equal("1", Stat.GetTotalGamePlayed());
+        Assert.Equal((score + 1).ToString(), Stat.GetTotalScore());
     }
 
     [Fact]
@@ -231,11 +240,11 @@ public class JobTests : GameTest
         Start("wait 0.1");
         Assert.True(PopUpShows(Notification.TYPE.RATE));
         Run("click Yes", "wait 1");
-        Assert.True(Logged("OpenURL https://play.google.com/store"));
+        Assert.Single(Engine.Logs, l => l.Contains("OpenURL https://play.google.com/store/apps/details?id=com.thecyravan.drumheads"));
         Run("click Statistics", "wait 1", "click Back", "wait 1");
         Assert.False(Notification.Notify.isOpened);
         Run("click Rate");
-        Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.thecyravan.drumheads"));
+        Assert.Equal(2, Engine.Logs.Count(l => l.Contains("OpenURL https://play.google.com/store/apps/details?id=com.thecyravan.drumheads")));
     }
 
     [Fact]
@@ -333,7 +342,7 @@ public class HouseAdAndPopupTests : GameTest
                 Run("click MoreGames", "wait 1", "click MoreGameItem(Clone)");
                 Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.example.colorjump"));
 
-                Engine.Reset();
+                Relaunch();
                 Start("wait 121");
                 Assert.True(HouseAd.isReady);
                 Assert.True(HouseAd.GetPerfectHouseAd(2).loadedFromDisc);
@@ -370,7 +379,7 @@ public class HouseAdAndPopupTests : GameTest
             }
             Assert.False(Notification.Notify.isOpened);
         }
-        Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.ralvetro.drumheads"));
+        Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.thecyravan.drumheads"));
         Assert.True(Logged("FB.ShareScore"));
         Assert.False(Engine.QuitRequested);
         Assert.True(Navigation.Instance.isInLoading);

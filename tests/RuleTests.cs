@@ -82,7 +82,6 @@ public class AdExpertTests : GameTest
     public void NoAdBeforeSeventySecondsOfPlayThenTheExpertRevival()
     {
         PlayerPrefs.SetInt(CONSTANT.KEY_HS, 90);
-        AdManager.SetAvailable(AdType.RewardVideo, true);
         Start("wait 0.1");
         Play(69);
         GameOver(80);
@@ -109,7 +108,7 @@ public class AdExpertTests : GameTest
     {
         PlayerPrefs.SetInt("keyFirstAd", 1);
         PlayerPrefs.SetInt(CONSTANT.KEY_HS, 200);
-        AdManager.SetAvailable(AdType.RewardVideo, true);
+        AdManager.SetAvailable(AdType.Interstitial, false);
         Start("wait 0.1");
         Play(61);
         GameOver(49);
@@ -130,6 +129,10 @@ public class AdExpertTests : GameTest
         GameOver(150);
         Assert.False(AdExpert.IsInterstitialAdPending);
         Assert.False(Notification.Notify.isOpened);
+        Run("wait 2");
+        Assert.Null(Find("RemoveAd"));
+        Assert.True(Logged("AdManager.HideBannerAd"));
+        Assert.True(Logged("AdManager.RemoveAd True"));
     }
 }
 

@@ -14,18 +14,18 @@ namespace com.thecyravan.services.AdManager
     public enum AdType { Interstitial, RewardVideo }
     public enum FullScreenAdType { NONE, INTERSTITIAL, REVIVAL }
 
-    /// <summary>No ad is available unless a test's own call makes one so.</summary>
+    /// <summary>A reward video and an interstitial are ready whenever asked, unless a test's own call makes one unavailable.</summary>
     public static class AdManager
     {
-        static HashSet<AdType> available = new HashSet<AdType>();
+        static HashSet<AdType> unavailable = new HashSet<AdType>();
 
         public static void SetAvailable(AdType type, bool isAvailable)
         {
-            if (isAvailable) available.Add(type); else available.Remove(type);
+            if (isAvailable) unavailable.Remove(type); else unavailable.Add(type);
         }
 
-        public static bool IsAvailableRewardVideo() { return available.Contains(AdType.RewardVideo); }
-        public static bool IsAvailableInterstitial() { return available.Contains(AdType.Interstitial); }
+        public static bool IsAvailableRewardVideo() { return !unavailable.Contains(AdType.RewardVideo); }
+        public static bool IsAvailableInterstitial() { return !unavailable.Contains(AdType.Interstitial); }
         public static void Show(AdType type, VideoType video = VideoType.REVIVAL_OFFER) { Debug.Log("AdManager.Show " + type + (type == AdType.RewardVideo ? " " + video : "")); }
         public static void HideBannerAd() { Debug.Log("AdManager.HideBannerAd"); }
         public static void RemoveAd(bool removed) { Debug.Log("AdManager.RemoveAd " + removed); }
@@ -120,21 +120,20 @@ namespace Akk.NextMon
         public const string WRITE_EXTERNAL_STORAGE = "android.permission.WRITE_EXTERNAL_STORAGE";
     }
 
-    /// <summary>The device's permission prompt, answered as a player who allows: the permission is kept.</summary>
+    /// <summary>The device's permission prompt, answered as a player who allows: the grant is kept in PlayerPrefs, as a phone keeps it.</summary>
     public static class NativeActivity
     {
         public delegate void Permission(string permission);
         public static event Permission OnPermissionGranted;
         public static event Permission OnPermissionDeniedOnce;
         public static event Permission OnPermissionDeniedForever;
-        static HashSet<string> granted = new HashSet<string>();
 
-        public static bool IsPermitted(string permission) { return granted.Contains(permission); }
+        public static bool IsPermitted(string permission) { return PlayerPrefs.GetInt("NativeActivity.granted." + permission) == 1; }
 
         public static void RequestPremission(string permission)
         {
             Debug.Log("Permission asked: " + permission + ": allowed");
-            granted.Add(permission);
+            PlayerPrefs.SetInt("NativeActivity.granted." + permission, 1);
             if (OnPermissionGranted != null) OnPermissionGranted(permission);
         }
     }
