@@ -1,5 +1,4 @@
 using System.Linq;
-using com.thecyravan.services.AdManager;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
