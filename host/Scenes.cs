@@ -207,7 +207,8 @@ public static class Scenes
         purchase.selectedSprite = new Sprite("Selected");
         purchase.deselectedSprite = new Sprite("Deselected");
         purchase.itemPrefabs = new[] { Character("Drummer"), Character("Rocker"), Character("Jazzer") };
-        foreach (var character in purchase.itemPrefabs) IStore.SetCoinPrice(character.name, 100);
+        IStore.SetOwnedFromStart(purchase.itemPrefabs[0].name);
+        for (int i = 1; i < purchase.itemPrefabs.Length; i++) IStore.SetCoinPrice(purchase.itemPrefabs[i].name, 100);
         services.AddComponent<AdExpert>();
         services.AddComponent<SocialService>();
         services.AddComponent<AchievementService>();

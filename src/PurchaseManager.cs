@@ -177,6 +177,7 @@ public class PurchaseManager : MonoBehaviour {
             // purchase id.
             if (IStore.GetBalance ("vc") >= 100) {
                 IStore.Buy (info.gameObject.name);
+                UpdateBalance ();
                 info.bg.sprite = selectedSprite;
                 Unlock(info);
                 SaveLastPlayerName(info);

@@ -159,24 +159,30 @@ public class JobTests : GameTest
     [Fact]
     public void CharacterIsBoughtWithCoinsAndShownAtHome()
     {
+        IStore.Give("vc", 99);
         Start("click PurchasePage", "wait 1");
-        Assert.Equal("0", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
+        Assert.Equal("99", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
         Assert.Equal(3, Find("UICharacterItemHolder").transform.childCount);
+        Assert.False(Find("Drummer").transform.Find("Locker").gameObject.activeSelf);
         Assert.True(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
         Run("click Rocker");
         Assert.True(SoundManager.Instance.notEnoughRuby.isPlaying);
         Assert.True(Logged("Animator Holder SetTrigger isTrigger"));
-        IStore.Give("vc", 100);
+        IStore.Give("vc", 1);
         Run("click Rocker");
         Assert.True(Logged("IStore.Buy Rocker: 100 vc taken"));
+        Assert.Equal("0", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
         Assert.False(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
         Run("click Back", "wait 1");
         Assert.NotNull(Find("RockerEffect(Clone)"));
         Assert.Null(Find("DrummerEffect(Clone)"));
         Run("click PurchasePage", "wait 1");
-        Assert.Equal("0", Find("Balance").transform.Find("Holder").GetComponent<Text>().text);
         Assert.False(Find("Rocker").transform.Find("Locker").gameObject.activeSelf);
         Assert.True(Find("Jazzer").transform.Find("Locker").gameObject.activeSelf);
+        Run("click Drummer");
+        Assert.False(Logged("IStore.Buy Drummer"));
+        Run("click Back", "wait 1");
+        Assert.NotNull(Find("DrummerEffect(Clone)"));
     }
 
     [Fact]
@@ -192,7 +198,7 @@ public class JobTests : GameTest
         Assert.NotNull(Find("CharacterUnlocked"));
         Assert.Null(Find("CharacterOffer"));
         Assert.Equal(0, IStore.GetBalance("vc"));
-        Assert.Single(new[] { "Drummer", "Rocker", "Jazzer" }, IStore.IsPurchased);
+        Assert.Single(new[] { "Rocker", "Jazzer" }, IStore.IsPurchased);
     }
 
     [Fact]

@@ -41,24 +41,29 @@ namespace com.thecyravan.services.Analytics
 }
 
 /// <summary>
-/// Billing, and the wallet of the game's own coins ("vc", kept in PlayerPrefs). An item of the coin
-/// catalogue is bought for real with its price in coins and recorded in PlayerPrefs; every other
-/// id is billing, which answers unpaid and records nothing, as does Restore.
+/// Billing, and the wallet of the game's own coins ("vc", kept in PlayerPrefs). An item that the
+/// store's setup gives every player is owned from the start. An item of the coin catalogue is
+/// bought for real with its price in coins and recorded in PlayerPrefs; every other id is billing,
+/// which answers unpaid and records nothing, as does Restore.
 /// </summary>
 public static class IStore
 {
     const string COINS = "vc";
     static Dictionary<string, int> coinPrices = new Dictionary<string, int>();
+    static HashSet<string> ownedFromStart = new HashSet<string>();
 
     /// <summary>The store's setup: an item sold for that many coins.</summary>
     public static void SetCoinPrice(string id, int price) { coinPrices[id] = price; }
+
+    /// <summary>The store's setup: an item that every player owns from the start.</summary>
+    public static void SetOwnedFromStart(string id) { ownedFromStart.Add(id); }
 
     /// <summary>Only a test's own call marks a billing id bought.</summary>
     public static void MarkPurchased(string id) { Record(id); }
 
     static void Record(string id) { PlayerPrefs.SetInt("IStore.purchased." + id, 1); }
 
-    public static bool IsPurchased(string id) { return PlayerPrefs.GetInt("IStore.purchased." + id) == 1; }
+    public static bool IsPurchased(string id) { return ownedFromStart.Contains(id) || PlayerPrefs.GetInt("IStore.purchased." + id) == 1; }
 
     public static void Buy(string id)
     {
