@@ -237,8 +237,8 @@ public class DifficultyManager : MonoBehaviour {
 		return chunkIdentifier;
 	}
 	/// <summary>
-	/// These branches are separate ifs, not else-ifs; rowGenerated equal to 71 matches none of them
-	/// and returns 5 with no new ease.
+	/// These branches are separate ifs, not else-ifs; past 100 rows none matches, and 5 is returned
+	/// with no new ease.
 	/// </summary>
 	int BetweenFiftyOneAndOneHundred(int score)
 	{
@@ -310,7 +310,7 @@ public class DifficultyManager : MonoBehaviour {
 				chunkIdentifier = 4;
 			}
 		}
-		if(rowGenerated>71 && rowGenerated<=100)
+		if(rowGenerated>70 && rowGenerated<=100)
 		{
 			StartCoroutine(SpeedVariation(800));
 			int rand = UnityEngine.Random.Range(0,100);

@@ -31,16 +31,15 @@ public class ForceResize : MonoBehaviour
     void Awake()
     {
         cam = Camera.main;
-        // Only the android constants are tested, and the iPhone 4 anchor is used in every branch.
         if (Approximately(cam.aspect, android_16_9_Aspect))
         {
             ui.localScale = scaleIPhone5;
-            ui.GetComponent<RectTransform>().anchoredPosition = ancorIPhone4;
+            ui.GetComponent<RectTransform>().anchoredPosition = ancorIPhone5;
         }
         else if (Approximately(cam.aspect, android_4_3_Aspect))
         {
             ui.localScale = scaleIPad;
-            ui.GetComponent<RectTransform>().anchoredPosition = ancorIPhone4;
+            ui.GetComponent<RectTransform>().anchoredPosition = ancorIPad;
         }
         else if (Approximately(cam.aspect, android_3_2_Aspect))
         {

@@ -337,11 +337,13 @@ public sealed class HouseAd : MonoBehaviour
         }
         else
         {
+            Texture2D texture = www.texture;
+
             if (type == HouseAdType.HouseAd)
             {
                 totalPerfectHouseAd++;
 
-                houseAds[adIndex].texture = www.texture;
+                houseAds[adIndex].texture = texture;
                 houseAds[adIndex].isBroken = false;
                 houseAds[adIndex].loadedFromRemote = true;
                 houseAds[adIndex].loadedFromDisc = false;
@@ -350,9 +352,10 @@ public sealed class HouseAd : MonoBehaviour
             }
             else if (type == HouseAdType.FeaturedAd)
             {
-                totalPerfectFeaturedAd++;
+                if (!houseAds[adIndex].isBroken)
+                    totalPerfectFeaturedAd++;
 
-                houseAds[adIndex].featuredAdInfo.texture = www.texture;
+                houseAds[adIndex].featuredAdInfo.texture = texture;
                 houseAds[adIndex].featuredAdInfo.texture.wrapMode = TextureWrapMode.Clamp;
                 houseAds[adIndex].featuredAdInfo.isBroken = false;
                 houseAds[adIndex].featured = true;
@@ -361,7 +364,7 @@ public sealed class HouseAd : MonoBehaviour
             if (IsInsideImageDirectory(storePath))
             {
                 DeleteFromDisc(storePath);
-                SaveToDisc(storePath, www.texture);
+                SaveToDisc(storePath, texture);
             }
 
             if (debug)
@@ -376,10 +379,10 @@ public sealed class HouseAd : MonoBehaviour
             byte[] data = File.ReadAllBytes(path);
 
             Texture2D texture = new Texture2D(1, 1);
-            texture.LoadImage(data);
+            bool decoded = texture.LoadImage(data);
             texture.wrapMode = TextureWrapMode.Clamp;
 
-            if (texture == null)
+            if (!decoded)
             {
                 if (type == HouseAdType.HouseAd)
                 {                    
@@ -406,7 +409,8 @@ public sealed class HouseAd : MonoBehaviour
             }
             else if (type == HouseAdType.FeaturedAd)
             {
-                totalPerfectFeaturedAd++;
+                if (!houseAds[adIndex].isBroken)
+                    totalPerfectFeaturedAd++;
 
                 houseAds[adIndex].featuredAdInfo.texture = texture;
                 houseAds[adIndex].featuredAdInfo.isBroken = false;

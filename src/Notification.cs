@@ -228,7 +228,6 @@ public class Notification : TimeScaleIndependentUpdate
             }
             else if (T == TYPE.DOING_GREAT)
             {
-                // UIRevivalImage is not switched here, so it keeps whatever state it had before.
                 buttons[0].SetActive(true);
                 buttons[1].SetActive(true);
                 buttons[2].SetActive(false);
@@ -236,6 +235,7 @@ public class Notification : TimeScaleIndependentUpdate
                 buttonTexts[1].text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.no));
                 CURRENT_ACTION = TYPE.DOING_GREAT;
                 UISuccessImage.SetActive(false);
+                UIRevivalImage.SetActive(false);
                 UIErrorImage.SetActive(false);
                 UIRateImage.SetActive(false);
                 UIPAUSEImage.SetActive(false);
@@ -405,7 +405,8 @@ public class Notification : TimeScaleIndependentUpdate
 
     /// <summary>
     /// Reverses the show: a zoom to PV.VECTOR_1_P3, then a shrink to zero while the panel fades.
-    /// The parent is deactivated only after the second wait.
+    /// The parent is deactivated only after the second wait, and the shared canvas too unless a
+    /// popup opened meanwhile.
     /// </summary>
     IEnumerator HidingProgressBar()
     {
@@ -418,6 +419,8 @@ public class Notification : TimeScaleIndependentUpdate
         yield return PV.P2;
 
         UIParentProgressBar.SetActive(false);
+        if (!isOpened)
+            canvas.SetActive(false);
     }
 
     IEnumerator ShowingPopUp()

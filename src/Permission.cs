@@ -20,13 +20,19 @@ public class Permission: MonoBehaviour
 	
 	void Start () 
 	{
-		// Handlers are added on every Start and never removed, so another instance adds another
-		// set.
+		// Handlers are added on every Start and removed in OnDestroy.
 		NativeActivity.OnPermissionGranted+= new NativeActivity.Permission(OnPermissionGranted);
 		NativeActivity.OnPermissionDeniedOnce+= new NativeActivity.Permission(OnPermissionDeniedOnce);
 		NativeActivity.OnPermissionDeniedForever+= new NativeActivity.Permission(OnPermissionDeniedForever);
 		// House ads keep their images on the storage, so they start once writing is permitted.
 		HouseAd.Initialize(NativeActivity.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE));
+	}
+	
+	void OnDestroy()
+	{
+		NativeActivity.OnPermissionGranted-= new NativeActivity.Permission(OnPermissionGranted);
+		NativeActivity.OnPermissionDeniedOnce-= new NativeActivity.Permission(OnPermissionDeniedOnce);
+		NativeActivity.OnPermissionDeniedForever-= new NativeActivity.Permission(OnPermissionDeniedForever);
 	}
 	
 	public void OpenPermissionPopup ()

@@ -30,9 +30,9 @@ public class SocialService : MonoBehaviour
 
 	void CheckSignIn()
 	{
-		// Sign-in is attempted only when the stored flag is not 1, so a stored failure (0) or no
-		// entry retries on every start.
-		if(!IsAlreadySignedIn())
+		// The stored flag does not sign this session in, so sign-in is attempted on every start
+		// until the user is authenticated.
+		if(!IsAlreadySignedIn() || !Social.localUser.authenticated)
 		{
 			SignIn();
 		}

@@ -12,6 +12,7 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt(CONSTANT.KEY_HS, 9);
         PlayerPrefs.SetInt("lastScore", 4);
         PlayerPrefs.SetInt("isSound", 1);
+        PlayerPrefs.SetInt(SocialService.PLAYER_SIGNED_IN, 1);
         Start("wait 0.2");
         Assert.Equal("4", TextOf("LastScore"));
         Assert.Equal("9", TextOf("BestScore"));
@@ -103,7 +104,7 @@ public class JobTests : GameTest
     {
         Start("click Statistics", "wait 1", "click Back", "wait 1");
         Assert.Equal(0, Application.loadedLevel);
-        Run("key escape");
+        Run("key escape", "wait 1");
         Assert.True(PopUpShows(Notification.TYPE.EXIT));
         Run("click No", "wait 1");
         Assert.False(Notification.Notify.isOpened);
@@ -325,7 +326,14 @@ public class HouseAdAndPopupTests : GameTest
     public void HouseAdsComeFromTheServerAreKeptOnDiscAndTheFeaturedAdOpensAndCloses()
     {
         var proxy = System.Net.Http.HttpClient.DefaultProxy;
-        using (var server = new HouseAdServer(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources")))
+        var root = System.IO.Path.Combine(Application.persistentDataPath, "Server");
+        foreach (var file in System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources"), "*.*", System.IO.SearchOption.AllDirectories))
+        {
+            var copy = root + file.Substring(System.AppContext.BaseDirectory.Length + "Resources".Length);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy));
+            System.IO.File.Copy(file, copy);
+        }
+        using (var server = new HouseAdServer(root))
         {
             System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + server.Port);
             try
@@ -347,10 +355,15 @@ public class HouseAdAndPopupTests : GameTest
                 Run("click MoreGames", "wait 1", "click MoreGameItem(Clone)");
                 Assert.True(Logged("OpenURL https://play.google.com/store/apps/details?id=com.example.colorjump"));
 
+                System.IO.File.Delete(System.IO.Path.Combine(root, "PreloadedHouseAd/com.example.stacker.png"));
+                System.IO.File.Delete(System.IO.Path.Combine(Application.persistentDataPath, "Msi/HouseAd/HouseAd/DownloadedImages/com.example.stacker.png"));
                 Relaunch();
                 Start("wait 121");
                 Assert.True(HouseAd.isReady);
-                Assert.True(HouseAd.GetPerfectHouseAd(2).loadedFromDisc);
+                Assert.Equal(2, HouseAd.GetTotalPerfectHouseAd());
+                Assert.Equal(1, HouseAd.GetTotalPerfectFeaturedAd());
+                Assert.DoesNotContain(null, HouseAd.allPerfectFeaturedAd);
+                Assert.True(HouseAd.GetPerfectHouseAd(1).loadedFromDisc);
             }
             finally { System.Net.Http.HttpClient.DefaultProxy = proxy; }
         }
@@ -360,6 +373,14 @@ public class HouseAdAndPopupTests : GameTest
     public void EveryPopupOpensWithItsButtonsAndClosesWithItsAction()
     {
         Start("wait 1");
+        Notification.Notify.ShowProgressBar(shown => { });
+        Run("wait 0.5");
+        Notification.Notify.HideProgressBar();
+        Run("wait 0.5");
+        Assert.Null(Find("PopUpCanvas"));
+        Notification.Notify.OpenPopUp("title", "text", Notification.TYPE.REVIVAL);
+        Notification.Notify.OpenPopUp("title", "text", Notification.TYPE.DOING_GREAT);
+        Assert.Null(Find("RevivalImage"));
         var cases = new[]
         {
             (Notification.TYPE.SUCCESS, "Ok", "Ok"),

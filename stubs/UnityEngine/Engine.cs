@@ -268,7 +268,12 @@ namespace UnityEngine
         {
             var go = t.gameObject;
             go.destroyed = true;
-            foreach (var c in go.components) c.destroyed = true;
+            foreach (var c in go.components)
+            {
+                var mb = c as MonoBehaviour;
+                if (mb != null && mb.awoken) Send(mb, "OnDestroy");
+                c.destroyed = true;
+            }
             objects.Remove(go);
             foreach (var child in t.children) Kill(child);
         }
