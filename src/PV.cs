@@ -20,10 +20,7 @@ public class PV : MonoBehaviour
 	public static Vector3 V_0_0_P5 = new Vector3 (0, 0, 0.5f);
 	public static Vector3 V_0_0_NP5 = new Vector3 (0, 0, -0.5f);
 	public static Vector3 V_7P12_P6_M6P42 = new Vector3 (-7.12f, 0.576f, -6.42f);
-	/// <summary>
-	/// The name does not match the values stored in this field.
-	/// </summary>
-	public static Vector3 V_7P12_1P5_M6P42 = new Vector3 (-7.5f, 1.1f, -6.09f);
+	public static Vector3 V_7P5_1P1_M6P09 = new Vector3 (-7.5f, 1.1f, -6.09f);
 	public static Vector3 VECTOR_1_P3 = new Vector3 (1.3f, 1.3f, 1.3f);
 	#endregion
 	#region WAIT
@@ -34,13 +31,7 @@ public class PV : MonoBehaviour
 	public static WaitForSeconds p02 = new WaitForSeconds (0.02f);
 	public static WaitForSeconds p03 = new WaitForSeconds (0.03f);
 	public static WaitForSeconds p001 = new WaitForSeconds (0.001f);
-	/// <summary>
-	/// Despite the name, this waits for 2 seconds.
-	/// </summary>
-	public static WaitForSeconds value = new WaitForSeconds (2.0f);
+	public static WaitForSeconds S2 = new WaitForSeconds (2.0f);
 	#endregion
-	/// <summary>
-	/// The x value is 0.2, not -1 as the name suggests.
-	/// </summary>
-	public static Vector2 v2_pN1_1 = new Vector2 (0.2f, 1);
+	public static Vector2 v2_P2_1 = new Vector2 (0.2f, 1);
 }
