@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Only logs its own world position at start.
 /// </summary>
-public class Ajgubi : MonoBehaviour
+public class PositionLogger : MonoBehaviour
 {
 	private void Start ()
 	{
