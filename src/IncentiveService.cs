@@ -56,7 +56,7 @@ public class IncentiveService : MonoBehaviour
 	
 	public void CheckToUnlockCharacter()
 	{
-		if(IStore.GetBalance("vc") >= 100 && PurchaseManager.Insatnce.IsCharactersAvailable())
+		if(IStore.GetBalance("vc") >= 100 && PurchaseManager.Instance.IsCharactersAvailable())
 		{
 			ActiveUnlockCharacterButton(characterOfferButton);
 		}
@@ -111,7 +111,7 @@ public class IncentiveService : MonoBehaviour
 	
 	public void UnlockCharacter()
 	{
-		GameObject go = PurchaseManager.Insatnce.UnlockRandomCharacter();
+		GameObject go = PurchaseManager.Instance.UnlockRandomCharacter();
 		
 		itemImage.sprite = go.GetComponent<PlayerInfo>().characterImage.sprite;
 		starParticleForCharacter.Stop();

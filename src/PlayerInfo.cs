@@ -13,7 +13,7 @@ public class PlayerInfo : MonoBehaviour {
     /// Clears every item's background first, so only this item ends up highlighted.
     /// </summary>
     public void Select () {
-        PurchaseManager.Insatnce.DeselectAll();
-        PurchaseManager.Insatnce.Select(this);
+        PurchaseManager.Instance.DeselectAll();
+        PurchaseManager.Instance.Select(this);
     }
 }

@@ -10,7 +10,7 @@ public class PurchaseManager : MonoBehaviour {
     private const string ITEM_HOLDER_NAME = "UICharacterItemHolder";
     private const string LAST_PLAYER_TAG = "p_LastPlayer";
     private const string BALANCE_TAG = "Balance";
-    public static PurchaseManager Insatnce;
+    public static PurchaseManager Instance;
     List<int> randomCharacterUniquelist = new List<int>();
     public Sprite selectedSprite;
     public Sprite deselectedSprite;
@@ -25,10 +25,10 @@ public class PurchaseManager : MonoBehaviour {
 
     void Awake() {
         // The first instance is kept for the whole session. Any later copy destroys itself, so
-        // Insatnce always refers to the one that survived.
-        if (Insatnce == null) {
+        // Instance always refers to the one that survived.
+        if (Instance == null) {
             DontDestroyOnLoad (gameObject);
-            Insatnce = this;
+            Instance = this;
         } else {
             Destroy (gameObject);
         }

@@ -18,7 +18,7 @@ public class StartUpScoreManager : MonoBehaviour {
 		Tutorial.isInTutorial = false;
 		RateApp.CheckForReviewApp ();
 		AdExpert.CheckToRemoveAd ();
-		PurchaseManager.Insatnce.CheckToHideRemoveAd ();
+		PurchaseManager.Instance.CheckToHideRemoveAd ();
 		if (AdExpert.IsInterstitialAdPending) {
 			AdExpert.instance.ShowInterstitialAd ();
 		}
