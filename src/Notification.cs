@@ -207,7 +207,7 @@ public class Notification : TimeScaleIndependentUpdate
                 UIPAUSEImage.SetActive(true);
                 UIWowImage.SetActive(false);
                 UIPAUSEImage.transform.localScale = PV.V_1_1_1;
-                ShowingPopUP();
+                ShowPopUpInstantly();
             }
 
             else if (T == TYPE.EXIT)
@@ -373,7 +373,7 @@ public class Notification : TimeScaleIndependentUpdate
     /// Shows the pause popup instantly. The alpha of 220 goes through Colors.Alpha, not FadeTo, so
     /// no coroutine is needed.
     /// </summary>
-    private void ShowingPopUP()
+    private void ShowPopUpInstantly()
     {
         canvas.SetActive(true);
 
