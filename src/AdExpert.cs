@@ -194,7 +194,7 @@ public class AdExpert : MonoBehaviour
 
 	private bool IsFirstAdServed ()
 	{
-		return PlayerPrefs.GetInt (KEY_FIRST_AD) == 1 ? true : false;
+		return PlayerPrefs.GetInt (KEY_FIRST_AD) == 1;
 	}
 
 	private bool IsToOfferExpertRevival ()
@@ -206,7 +206,7 @@ public class AdExpert : MonoBehaviour
 			Debug.Log (gameName + "Video Available ? : " + IsVideoAvailable ());
 		}
 
-		return CurrentScore () >= MINIMUM_SCORE_FOR_EXPERT_REVIVAL && CurrentScore () >= BestScore () * PERCENTAGE_FOR_EXPERT_REVIVAL ? true : false;
+		return CurrentScore () >= MINIMUM_SCORE_FOR_EXPERT_REVIVAL && CurrentScore () >= BestScore () * PERCENTAGE_FOR_EXPERT_REVIVAL;
 	}
 
 	private bool IsToOfferPeriodicRevival ()

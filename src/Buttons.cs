@@ -49,7 +49,7 @@ public class Buttons : MonoBehaviour {
     public void Facebook() {
         ButtonSound();
 
-        IncentiveService.Instance.fbOption.SetActive(IncentiveService.Instance.fbOption.activeSelf ? false : true);
+        IncentiveService.Instance.fbOption.SetActive(!IncentiveService.Instance.fbOption.activeSelf);
     }
 
     public void Help() {

@@ -67,7 +67,7 @@ public class Notification : TimeScaleIndependentUpdate
     {
         StartCoroutine(ShowingProgressBar(isShown =>
         {
-            isShowing(isShown ? true : false);
+            isShowing(isShown);
         }));
     }
 
@@ -272,7 +272,7 @@ public class Notification : TimeScaleIndependentUpdate
     {
         StartCoroutine(ClosingPopUp(isClosed =>
         {
-            done(isClosed ? true : false);
+            done(isClosed);
         }
         ));
     }
