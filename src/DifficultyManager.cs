@@ -874,7 +874,7 @@ public class DifficultyManager : MonoBehaviour {
 		float t = 0;
 		while (t < time)
 		{
-			float percentage = (float)t / time;
+			float percentage = t / time;
 			
 			// Lerps from the current value with a growing fraction, so the approach is faster than
 			// linear and initVector carries over to the next ease.

@@ -18,7 +18,7 @@ public class MoreGames : MonoBehaviour {
 	}
 
 	private void CreateItem (string url, string imageName) {
-		GameObject g = Instantiate (cell) as GameObject;
+		GameObject g = Instantiate (cell);
 		g.transform.parent = parent.transform;
 		g.transform.localPosition = Vector3.zero;
 		g.transform.localScale = new Vector3 (1, 1, 1);

@@ -18,7 +18,7 @@ public class ObjectRecycler
 		this.parentObject = parentObject;
 
 		for (int i = 0; i < totalObject; i++) {
-			GameObject newObject = (GameObject)GameObject.Instantiate (objectToRecycle);
+			GameObject newObject = GameObject.Instantiate (objectToRecycle);
 			newObject.transform.SetParent (parentObject.transform, true);
 			newObject.SetActive (false);
 			objectLists.Add (newObject);
@@ -40,7 +40,7 @@ public class ObjectRecycler
 			}
 			// When every member is in use, the pool grows by one and never shrinks.
 			if (firstDisabledMember == null) {
-				firstDisabledMember = (GameObject)GameObject.Instantiate (objectToRecycle);
+				firstDisabledMember = GameObject.Instantiate (objectToRecycle);
 				firstDisabledMember.transform.SetParent (parentObject.transform, true);
 				objectLists.Add (firstDisabledMember);
 				firstDisabledMember.SetActive (true);

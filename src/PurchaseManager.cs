@@ -94,7 +94,7 @@ public class PurchaseManager : MonoBehaviour {
         itemHolder = GameObject.Find (ITEM_HOLDER_NAME);
         currentItems = new GameObject[itemPrefabs.Length];
         for (int i = 0; i < itemPrefabs.Length; i++) {
-            GameObject item = Instantiate (itemPrefabs [i]) as GameObject;
+            GameObject item = Instantiate (itemPrefabs [i]);
             item.name = itemPrefabs [i].name;
             item.transform.SetParent (itemHolder.transform, false);
             item.transform.localScale = PV.V_1_1_1;
@@ -128,7 +128,7 @@ public class PurchaseManager : MonoBehaviour {
     private void SpawnBallEffect (PlayerInfo info) {
         // Created without a parent, so the zeroed local transform puts the effect at the world
         // origin.
-        GameObject goBallEffect = Instantiate (info.ballEffect) as GameObject;
+        GameObject goBallEffect = Instantiate (info.ballEffect);
         goBallEffect.transform.localPosition = Vector3.zero;
         goBallEffect.transform.localRotation = Quaternion.Euler (Vector3.zero);
         goBallEffect.transform.localScale = PV.V_1_1_1;
