@@ -147,7 +147,6 @@ public class ColorManager : MonoBehaviour {
 			}
 		}
 		TilesManager.target = reserveGameObjectInGRid[0][rand];
-		Color targetColor = ColorBank.Instance.colors[reserveColorInGrid[0][rand]];
 		reserveColorInGrid.RemoveAt(0);
 		reserveGameObjectInGRid.RemoveAt(0);
 

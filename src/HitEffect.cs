@@ -25,7 +25,6 @@ public class HitEffect : MonoBehaviour
 
     IEnumerator ZoomIn()
     {
-        bool called = false;
         // Scale restarts from zero on every hit instead of from the current scale.
         Vector2 scale = Vector3.zero;
         // Grows at 7 units per second until x passes 0.3, about 0.04 s.

@@ -119,7 +119,6 @@ public class RowManager : MonoBehaviour {
 		List<Transform> zoomOutObject=new List<Transform>();
 		for(int i=0;i<TilesManager.maxColumnSize;i++)
 		{
-			GameObject obj = rowCache.columns[i];
 			// Only columns whose shadow is active are shrunk.
 			if (rowCache.shadows[i].activeSelf)
 				zoomOutObject.Add(rowCache.columnTrans[i]);

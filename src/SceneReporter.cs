@@ -13,9 +13,8 @@ public class SceneReporter : MonoBehaviour {
 	}
 	
 	void Report () {
-		char[] g = { ' ' };
 		string str = Application.loadedLevelName;
-		str = "scene_" + str.Trim (g);
+		str = "scene_" + str.Trim (' ');
 		com.thecyravan.services.Analytics.AnalyticsService.Report (str);
 	}
 }
