@@ -117,8 +117,8 @@ public class Navigation : MonoBehaviour
 	
 	public void Back()
 	{
-		// Scene index 0 is home, where back asks to quit instead of loading.
-		if(Application.loadedLevel == 0)
+		// At home, back asks to quit instead of loading.
+		if(Application.loadedLevel == (int)LEVEL.HOME)
 		{
 			AppExit();
 		}

@@ -35,7 +35,7 @@ public class PlayButtonAnim : MonoBehaviour
     {
         Image img = btnPlay.GetComponent<Image>();
 
-        // Alpha drops 2 per second, so about 0.5 s from full opacity before scene 1 loads.
+        // Alpha drops 2 per second, so about 0.5 s from full opacity before the game scene loads.
         while (img.color.a > 0f)
         {
             img.color = new Color(img.color.r, img.color.g, img.color.b, img.color.a - 2 * Time.deltaTime);
@@ -43,6 +43,6 @@ public class PlayButtonAnim : MonoBehaviour
         }
 
         // Runs only after the fade loop ends.
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Navigation.LEVEL.GAMEPLAY);
     }
 }

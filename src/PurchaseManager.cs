@@ -39,11 +39,11 @@ public class PurchaseManager : MonoBehaviour {
     }
     
     /// <summary>
-    /// Runs on the surviving instance after every scene load. Scene 0 respawns the character
+    /// Runs on the surviving instance after every scene load. Home respawns the character
     /// effect, and the "Purchase" scene refreshes the balance and items.
     /// </summary>
     void OnLevelWasLoaded () {
-        if (Application.loadedLevel == 0) {
+        if (Application.loadedLevel == (int)Navigation.LEVEL.HOME) {
             GetItem ();
         }
         
@@ -144,7 +144,7 @@ public class PurchaseManager : MonoBehaviour {
     }
     
     public void UpdateBalance () {
-        if (Application.loadedLevel == 0) {
+        if (Application.loadedLevel == (int)Navigation.LEVEL.HOME) {
             
         } else if (Application.loadedLevelName == "Purchase") {
             GetBalance();
