@@ -119,8 +119,8 @@ public class AdExpert : MonoBehaviour
 				if (debug) {
 					Debug.Log (gameName + "More than 60 Seconds passed. We'll serve First Ad");
 				}
-				// Marks the first ad as served before any ad is shown; the check at 201 then goes
-				// ahead in this same game over.
+				// Marks the first ad as served before any ad is shown; the IsFirstAdServed check
+				// below then goes ahead in this same game over.
 				PlayerPrefs.SetInt (KEY_FIRST_AD, 1);
 			} else {
 				ReturnToMenu ();

@@ -59,7 +59,7 @@ public class BonusManager : MonoBehaviour
 		transform.localScale = scale1;
 		bonus2.transform.localScale = scale1;
 		// Unity Color channels run from 0 to 1, so 255 here is far above full opacity. That is why
-		// the fade at 871 subtracts 2000 per second and stops below 10.
+		// DoFirstFadeOut and DoSecondFadeOut subtract 2000 per second and stop below 10.
 		img [0].color = new Color (ColorBank.Instance.colors [colorIndex].r, ColorBank.Instance.colors [colorIndex].g, ColorBank.Instance.colors [colorIndex].b, 255);
 		img [1].color = new Color (ColorBank.Instance.colors [colorIndex].r, ColorBank.Instance.colors [colorIndex].g, ColorBank.Instance.colors [colorIndex].b, 255);
 
