@@ -464,11 +464,11 @@ public sealed class HouseAd : MonoBehaviour
 
                 self.randomFeaturedAds.Clear();
                 
-                int index = PlayerPrefs.GetInt(LAST_SHOWED_FEATURED_AD_STRING);
+                int lastShownUpdated = PlayerPrefs.GetInt(LAST_SHOWED_FEATURED_AD_STRING);
 
                 for (int i = 0; i < featuredAds.Length; i++)
                 {
-                    if (featuredAds[i].updated != index)
+                    if (featuredAds[i].updated != lastShownUpdated)
                     {
                         self.randomFeaturedAds.Add(featuredAds[i]);
                     }
