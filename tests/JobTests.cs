@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, through the program as host/ joins it.</summary>
+/// <summary>One test a job of the game, through the program as host/ joins it.</summary>
 public class JobTests : GameTest
 {
     [Fact]
@@ -319,7 +319,7 @@ public class JobTests : GameTest
     }
 }
 
-/// <summary>Job 9's server half and HouseAd's public calls; job 19's popups.</summary>
+/// <summary>House ads from their server and HouseAd's public calls; every popup.</summary>
 public class HouseAdAndPopupTests : GameTest
 {
     [Fact]
